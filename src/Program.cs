@@ -95,8 +95,9 @@ public class Program {
 		string shown = null;
 		for (string line = ""; line != null && !Engine.quit; line = Console.ReadLine()) {
 			Play(line);
-			if (Show() != shown) {
-				Console.WriteLine((shown = Show()) + "\n");
+			string screen = Show();
+			if (screen != shown) {
+				Console.WriteLine((shown = screen) + "\n");
 			}
 		}
 	}

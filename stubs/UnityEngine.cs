@@ -46,16 +46,15 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component, new() {
 			foreach (RequireComponent r in typeof(T).GetCustomAttributes<RequireComponent>()) {
 				if (!components.Any(r.type.IsInstanceOfType)) {
-					components.Add(Add((Component)Activator.CreateInstance(r.type)));
+					Attach((Component)Activator.CreateInstance(r.type));
 				}
 			}
-			T c = Add(new T());
-			components.Add(c);
-			return c;
+			return (T)Attach(new T());
 		}
 
-		T Add<T>(T c) where T : Component {
+		Component Attach(Component c) {
 			c.gameObject = this;
+			components.Add(c);
 			return c;
 		}
 	}
