@@ -48,15 +48,14 @@ public class End : MonoBehaviour
 					  + "\nPress Enter to Continue on a more difficult level."
 					  + "\n\nPress Escape to return to the main menu.";
 		} else if(globalVars.levelLost) {
-			// On a loss countdown has already reached zero or below, so the seconds shown come
-			// from the expired timer.
+			// On a loss the countdown has expired; playTime holds the seconds played.
 			endtext = "Oh, it looks like you lost.\n"
 					  + " Hopefully this was just bad luck. Try again. Your score: "
 					  + globalVars.levelScore + "\n" 
 					  + "\n You collected " + globalVars.correctCubes + " cubes correctly "
 					  + "\n" + globalVars.wrongCubes + " cubes incorrectly "
 					  + "\nand " + globalVars.potatoCount + " potatoes " 
-					  + "\n\n in " + globalVars.countdown + " seconds.\n\n"
+					  + "\n\n in " + globalVars.playTime + " seconds.\n\n"
 					  + "\nPress Enter to retry."
 					  + "\n\nPress Escape to return to the main menu.";
 		}

@@ -48,6 +48,7 @@ public class globalVars : MonoBehaviour {
 		// later and also loads "End".
 		if(countdown <= 0.0f) {
 			levelLost = true;
+			playTime = countDownTime - countdown;
 			Application.LoadLevel("End");
 		}
 		

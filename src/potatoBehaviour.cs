@@ -9,8 +9,8 @@ public class potatoBehaviour : MonoBehaviour {
 	void Start () {
 		// The float Random.Range includes both ends, so each drift speed is between -5 and 5 units
 		// per second.
-		x = Random.Range(-5, 5);
-		z = Random.Range(-5, 5);
+		x = Random.Range(-5f, 5f);
+		z = Random.Range(-5f, 5f);
 	}
 
 	

@@ -223,6 +223,11 @@ namespace UnityEngine {
 		public static int Range(int min, int max) {
 			return random.Next(min, max);
 		}
+
+		/// <summary>From min up to max.</summary>
+		public static float Range(float min, float max) {
+			return min + (float)random.NextDouble() * (max - min);
+		}
 	}
 
 	public static class Time {
