@@ -27,7 +27,7 @@ public class cubeBehaviour : MonoBehaviour {
 			
 			// The integer Random.Range excludes its maximum, so a correct hit spawns 0 to 7 new
 			// cubes.
-			int rand = Mathf.FloorToInt(Random.Range(0, 8));
+			int rand = Random.Range(0, 8);
 			// Scale runs from 1 to 4, so worth = (5 - size) * 2 gives 8 points for size 1 and 2
 			// for size 4.
 			int size = Mathf.FloorToInt(gameObject.renderer.bounds.size.x);
@@ -68,14 +68,14 @@ public class cubeBehaviour : MonoBehaviour {
 		float screenHeight = Screen.height;
 		float aspect = screenWidth/screenHeight;
 		
-		float minWidth = Mathf.FloorToInt(-Camera.main.orthographicSize * aspect);
-		float maxWidth = Mathf.FloorToInt(Camera.main.orthographicSize * aspect);
-		float minHeight = Mathf.FloorToInt(-Camera.main.orthographicSize+1);
-		float maxHeight = Mathf.FloorToInt(Camera.main.orthographicSize-1);
+		int minWidth = Mathf.FloorToInt(-Camera.main.orthographicSize * aspect);
+		int maxWidth = Mathf.FloorToInt(Camera.main.orthographicSize * aspect);
+		int minHeight = Mathf.FloorToInt(-Camera.main.orthographicSize+1);
+		int maxHeight = Mathf.FloorToInt(Camera.main.orthographicSize-1);
 		
 		while(i < number) {
-			int xPos = Random.Range(Mathf.FloorToInt(minWidth), Mathf.FloorToInt(maxWidth));
-			int zPos = Random.Range(Mathf.FloorToInt(minHeight), Mathf.FloorToInt(maxHeight));
+			int xPos = Random.Range(minWidth, maxWidth);
+			int zPos = Random.Range(minHeight, maxHeight);
 			
 			int yPos = 0;
 			
@@ -83,7 +83,7 @@ public class cubeBehaviour : MonoBehaviour {
 			
 			// Gives a scale of 1 to 4 times sizeMod, so potatoes placed with sizeMod 4 get a scale
 			// of 4 to 16.
-			int randSize = Mathf.FloorToInt(Random.Range(1, 5)*sizeMod);
+			int randSize = Random.Range(1, 5)*sizeMod;
 			transItem.transform.localScale = new Vector3(randSize, randSize, randSize);
 			i++;
 		}
@@ -92,7 +92,7 @@ public class cubeBehaviour : MonoBehaviour {
 	void randomColor() {
 		// Gives 1 to 3, one for each colour, and must stay the same as globalVars.randomColor so
 		// cube colours can match.
-		int rand = Mathf.FloorToInt(Random.Range(1,4));
+		int rand = Random.Range(1,4);
 		
 		if(rand == 1) {
 			renderer.material.color = Color.yellow;
@@ -105,7 +105,7 @@ public class cubeBehaviour : MonoBehaviour {
 	
 	void randomPotato() {
 		// With potatoChance 10 this is 1 to 9, so a potato spawns on about one hit in nine.
-		int rand = Mathf.FloorToInt(Random.Range(1, globalVars.potatoChance));
+		int rand = Random.Range(1, globalVars.potatoChance);
 		if(rand == 1) {
 			placeRandomly(1, 4, potato);
 		}

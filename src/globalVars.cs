@@ -80,7 +80,7 @@ public class globalVars : MonoBehaviour {
 	}
 	
 	void randomColor() {
-		int rand = Mathf.FloorToInt(Random.Range(1,4));
+		int rand = Random.Range(1,4);
 		
 		if(rand == 1) {
 			activeColor = Color.yellow;
