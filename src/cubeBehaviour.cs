@@ -13,8 +13,7 @@ public class cubeBehaviour : MonoBehaviour {
 
 	
 	/// <summary>
-	/// cubeActive is never set to true in the code shown, so every Player contact passes this
-	/// check.
+	/// cubeActive is never set to true, so every Player contact passes this check.
 	/// </summary>
 	void OnTriggerEnter(Collider hit) {
 		

@@ -69,7 +69,7 @@ public class globalVars : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Not started anywhere in the code shown.
+	/// Not started anywhere.
 	/// </summary>
 	IEnumerator cubeCollectTimer(float t) {
 		if(cubeActive == true) {

@@ -6,8 +6,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Plays the scenes that Program builds on the engine stand-in's frame loop, a test a job. Where a
-/// test meets a random draw, it asserts what holds for every draw.
+/// Plays the scenes that Program builds on the engine stand-in's frame loop, one test for each
+/// thing the game does. Where a test meets a random draw, it asserts what holds for every draw.
 /// </summary>
 public class GameTests {
 	StringWriter output = new StringWriter();
